@@ -74,9 +74,8 @@ public class cGame : MonoBehaviour
         // Bikes on layer 10 pass through each other, so racers never collide with one another.
         Physics2D.IgnoreLayerCollision(10, 10);
 
-        // The stored bike index counts from 1 and the sprite numbers 1 to 9 follow it; the offset
-        // here lines the two up.
-        int playerBikeIndex = cBikeGlobal.m_curBikeIndex+1;
+        // The stored bike index counts from 1, as the sprite numbers 1 to 9 do.
+        int playerBikeIndex = cBikeGlobal.m_curBikeIndex;
 
         // Sprites 1 to 9 minus the player's leave eight, so at most eight AI racers can each get a
         // distinct sprite before the random pick runs out.
@@ -303,7 +302,7 @@ public class cGame : MonoBehaviour
                 cBikeParams p = m_racers[i].m_racer.m_bikeParams.clone();
 
                 // Destroy old
-                Destroy(m_racers[i].transform.parent.gameObject);
+                Destroy(m_racers[i].gameObject);
 
                 // Create new
                 m_racers[i] = createBike(resetPos, spriteIndex, isPlayer, name, p);
