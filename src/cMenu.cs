@@ -17,6 +17,15 @@ public class cMenu : MonoBehaviour
     void Start()
     {
         activateMenu(cBikeGlobal.m_curMenu);
+        if (cBikeGlobal.m_curMenu == 2)
+        {
+            onStartGame();
+        }
+        if (cBikeGlobal.m_isNeedShowAds)
+        {
+            cBikeGlobal.m_isNeedShowAds = false;
+            cGoogleAds.showAds();
+        }
     }
 
 	// Update is called once per frame
