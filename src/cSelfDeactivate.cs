@@ -3,13 +3,19 @@ using UnityEngine;
 public class cSelfDeactivate : MonoBehaviour {
 
     public float m_time = 1.0f;
+    float m_duration;
+
+    void Start()
+    {
+        m_duration = m_time;
+    }
 
     void Update()
     {
         m_time -= Time.deltaTime;
-        // The timer is not reset, so reactivating the object disables it again next frame.
         if(m_time <= 0.0f)
         {            
+            m_time = m_duration;
             gameObject.SetActive(false);
         }
     }

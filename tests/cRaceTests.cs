@@ -24,6 +24,11 @@ public class cRaceTests : cGameTest
         Assert.False(isShown("UI/Condition3"));
         Assert.NotNull(cHost.find("UI").transform.Find("Condition3"));
         Assert.Null(cHost.find("UI").transform.Find("Counter"));
+        cHost.find("UI").transform.Find("Condition3").gameObject.SetActive(true);
+        cHost.runFrames(2.9f);
+        Assert.True(isShown("UI/Condition3"));
+        cHost.runFrames(0.2f);
+        Assert.False(isShown("UI/Condition3"));
     }
 
     [Fact]
