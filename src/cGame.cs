@@ -18,9 +18,7 @@ public class cGame : MonoBehaviour
         eRACEOVER
     }
 
-    /// <summary>
-    /// /FieldsInspector
-    /// </summary>
+    //Fields Inspector
     public cLevelGenerator m_lvlGenerator;
     public Transform m_UIObject;
     public UILabel m_placeLabel;
@@ -38,9 +36,7 @@ public class cGame : MonoBehaviour
     public TweenColor m_nitroGUIColorEffect;
     public TweenScale m_nitroGUIScaleEffect;
 
-    /// <summary>
-    /// /fields
-    /// </summary>
+    //fields
     CarController2D[] m_racers;
     GameObject[] m_racerMarkersUI;
     eGameMode m_mode;  
@@ -62,9 +58,7 @@ public class cGame : MonoBehaviour
     float m_timePlayerFly;
     float m_timeFromLastReset;
 
-    /// <summary>
-    /// /Unity
-    /// </summary>
+    //Unity
     void Start()
     {
         cGoogleAds.loadAds();
@@ -267,7 +261,7 @@ public class cGame : MonoBehaviour
         m_playerPlace = 1;
         for (int i = 0; i < m_racers.Length; i++)
         {
-            m_racers[i].m_racer.m_playerPosX = m_racers[playerIndex].transform.position.x; ;
+            m_racers[i].m_racer.m_playerPosX = m_racers[playerIndex].transform.position.x;
 
             if (m_racers[i].transform.position.x > m_lvlGenerator.getEndX())
             {
@@ -454,9 +448,7 @@ public class cGame : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// /onCallback
-    /// </summary>
+    //onCallback
     void onLevelDone()
     {
         this.analyticLevelCompleted();
@@ -471,9 +463,7 @@ public class cGame : MonoBehaviour
         Application.LoadLevel("GenerateLevel");
     }
 
-    /// <summary>
-    /// /utils
-    /// </summary>
+    //utils
     CarController2D createBike(Vector3 pos, int spriteIndex, bool isHuman, string name, cBikeParams p)
     {
         // Each bike is a fresh copy of the "Bike" resource, with the racer logic chosen by
