@@ -121,10 +121,10 @@ public class cBikeGlobal
         // External references in the file are not fetched while it is parsed.
         xmlDoc.XmlResolver = null;
         xmlDoc.LoadXml(s);
-        XmlNodeList prForLangs = xmlDoc.GetElementsByTagName("levelsEnded");
+        XmlNodeList levelsEndedNodes = xmlDoc.GetElementsByTagName("levelsEnded");
         // Only the first levelsEnded element is read; text that is not an integer makes int.Parse
         // throw.
-        int res = int.Parse(prForLangs[0].InnerText);
+        int res = int.Parse(levelsEndedNodes[0].InnerText);
         
         return res;
     }

@@ -142,8 +142,8 @@ public class cMenu : MonoBehaviour
 
         for (int i = 0; i < m_bikesObjs.Length; i++)
         {
-            GameObject lockObj = m_bikesObjs[i].transform.FindChild("Button").gameObject;
-            UICheckbox ch = lockObj.GetComponent<UICheckbox>();
+            GameObject buttonObj = m_bikesObjs[i].transform.FindChild("Button").gameObject;
+            UICheckbox ch = buttonObj.GetComponent<UICheckbox>();
             if (i == bikeIndex)
             {
                 ch.isChecked = true;
