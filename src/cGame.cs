@@ -323,7 +323,7 @@ public class cGame : MonoBehaviour
         }
 
         m_placeLabel.text = m_playerPlace + "/" + m_racers.Length;
-        m_nitroBar.sliderValue = m_racers[0].m_racer.m_nitro;
+        m_nitroBar.sliderValue = m_racers[playerIndex].m_racer.m_nitro;
 
         // Block input
         if (Input.GetKeyDown(KeyCode.Escape))
